@@ -77,5 +77,7 @@ public class _PlayerFullFly : MonoBehaviour
 
     void applyRotation()
     {
+        c_Rotations = new Vector3(Mathf.Lerp(c_Rotations.x, t_Rotations.x, RotationSpeed * Time.deltaTime), Mathf.Lerp(c_Rotations.y, t_Rotations.y, RotationSpeed * Time.deltaTime), Mathf.Lerp(c_Rotations.z, t_Rotations.z, RotationSpeed * Time.deltaTime));
+        transform.eulerAngles = c_Rotations;
     }
 }
