@@ -11,7 +11,6 @@ using Xunit;
 // Runs the game through the host's scenes and commands, against one dashboard stand-in on 127.0.0.1.
 public abstract class GameTest
 {
-	static readonly object dashboard = StartDashboard();
 	readonly StringWriter output = new StringWriter();
 	readonly Shell shell;
 
@@ -28,14 +27,14 @@ public abstract class GameTest
 		shell = new Shell(output);
 	}
 
-	static object StartDashboard()
+	static GameTest()
 	{
 		var listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
 		string address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
 		listener.Stop();
 		HttpClient.DefaultProxy = new WebProxy(address);
-		return Dashboard.Start(new[] { "--urls", address });
+		Dashboard.Start(new[] { "--urls", address });
 	}
 
 	// Runs the commands and returns what they printed.
