@@ -261,51 +261,31 @@ public static class Scenes
 		return planes;
 	}
 
-	static Collider Prefab(string name, Vector3 size)
+	// A pickup or obstacle: a box that plays its sound through its script and goes after a while.
+	static GameObject Prefab<T>(string name, Vector3 size, Action<T, AudioClip> sound) where T : Component
 	{
 		GameObject prefab = Runtime.Prefab(name);
 		prefab.AddComponent<MeshRenderer>();
 		prefab.AddComponent<AudioSource>();
 		prefab.AddComponent<Object_Delete>();
-		var box = prefab.AddComponent<BoxCollider>();
-		box.size = size;
-		return box;
+		prefab.AddComponent<BoxCollider>().size = size;
+		sound(prefab.AddComponent<T>(), Clip(name, 1f));
+		return prefab;
 	}
 
-	static GameObject Obstacle()
-	{
-		GameObject obstacle = Prefab("Obstacle", new Vector3(1, 12, 1)).gameObject;
-		obstacle.AddComponent<_DestroyScript>().aud_Destroy = Clip("Crash", 1f);
-		return obstacle;
-	}
+	static GameObject Obstacle() => Prefab<_DestroyScript>("Obstacle", new Vector3(1, 12, 1), (s, c) => s.aud_Destroy = c);
+	static GameObject SpeedBoost() => Prefab<_BoostSpeed>("Boost_Speed", new Vector3(2, 10, 2), (s, c) => s.aud_BoostSpeed = c);
+	static GameObject RotateBoost() => Prefab<_BoostRotate>("Boost_Rotate", new Vector3(2, 10, 2), (s, c) => s.aud_BoostRotate = c);
+	static GameObject Point() => Prefab<_PointScript>("Point", new Vector3(2, 10, 2), (s, c) => s.aud_BoostPoint = c);
 
 	static GameObject Crate()
 	{
-		GameObject crate = Prefab("Crate", new Vector3(1, 1, 1)).gameObject;
+		GameObject crate = Runtime.Prefab("Crate");
+		crate.AddComponent<BoxCollider>();
 		crate.AddComponent<Rigidbody>();
 		crate.AddComponent<DestroyObject>();
 		crate.AddComponent<_RigibodyKinematic>().DestroyTime = 3f;
+		crate.AddComponent<Object_Delete>();
 		return crate;
-	}
-
-	static GameObject SpeedBoost()
-	{
-		GameObject boost = Prefab("Boost_Speed", new Vector3(2, 10, 2)).gameObject;
-		boost.AddComponent<_BoostSpeed>().aud_BoostSpeed = Clip("Boost_Speed", 1f);
-		return boost;
-	}
-
-	static GameObject RotateBoost()
-	{
-		GameObject boost = Prefab("Boost_Rotate", new Vector3(2, 10, 2)).gameObject;
-		boost.AddComponent<_BoostRotate>().aud_BoostRotate = Clip("Boost_Rotate", 1f);
-		return boost;
-	}
-
-	static GameObject Point()
-	{
-		GameObject point = Prefab("Point", new Vector3(2, 10, 2)).gameObject;
-		point.AddComponent<_PointScript>().aud_BoostPoint = Clip("Point", 1f);
-		return point;
 	}
 }

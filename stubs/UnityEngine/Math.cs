@@ -132,29 +132,15 @@ namespace UnityEngine
 		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}
 
+	// Drawing is blank here: nothing reads it.
 	public struct Color
 	{
-		public float r, g, b, a;
-
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
+		public Color(float r, float g, float b, float a) { }
 	}
 
+	// Drawing is blank here: nothing reads it.
 	public struct Rect
 	{
-		public float x, y, width, height;
-
-		public Rect(float x, float y, float width, float height)
-		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
-		}
+		public Rect(float x, float y, float width, float height) { }
 	}
 }
