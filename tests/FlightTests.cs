@@ -125,6 +125,7 @@ public class FlightTests : GameTest
 		Object.Instantiate(Find<WorldGenerator>("WorldGenerator").objectPrefabPoziom[0], Player.transform.position, Quaternion.identity);
 		Assert.Contains("Speed: 200Mph", Run("wait 0.1", "show"));
 		Assert.False(Player.canFly);
+		Assert.True(Find<ParticleSystem>("Particles").isPaused);
 		Assert.StartsWith("== Scene_AfterGame", Run("wait 2.5", "show"));
 		Assert.InRange(PlayerPrefs.GetFloat("LastScore"), 130f, 200f);
 		Assert.Equal(100f + PlayerPrefs.GetFloat("LastScore"), PlayerPrefs.GetFloat("TotalScore"));

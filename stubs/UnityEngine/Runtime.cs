@@ -26,15 +26,10 @@ namespace UnityEngine
 		internal static object pendingLoad;
 		internal static bool quit;
 
-		internal static int SceneIndex(object scene)
-		{
-			return scene is int index ? (index < scenes.Count ? index : -1) : scenes.FindIndex(s => s.name == (string)scene);
-		}
-
 		// Destroys the scene's objects and composes another one, then wakes what it holds.
 		internal static bool Load(object scene)
 		{
-			int index = SceneIndex(scene);
+			int index = scene is int built ? (built < scenes.Count ? built : -1) : scenes.FindIndex(s => s.name == (string)scene);
 			if (index < 0)
 				return false;
 			objects.ToList().ForEach(DestroyNow);
