@@ -45,10 +45,10 @@ public class Shell
 			case "slide" when any?.GetComponent<Scrollbar>() != null && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float value):
 				any.GetComponent<Scrollbar>().value = value;
 				break;
-			case "press" when Enum.TryParse(name, out KeyCode key):
+			case "press" when Key(name, out KeyCode key):
 				Runtime.pressed.Add(key);
 				break;
-			case "hold" when Enum.TryParse(name, out KeyCode key) && Seconds(rest, out double seconds):
+			case "hold" when Key(name, out KeyCode key) && Seconds(rest, out double seconds):
 				Runtime.held.Add(key);
 				Runtime.pressed.Add(key);
 				Run(seconds);
@@ -70,6 +70,11 @@ public class Shell
 				output.WriteLine("cannot do: " + line.Trim());
 				break;
 		}
+	}
+
+	static bool Key(string text, out KeyCode key)
+	{
+		return Enum.TryParse(text, out key) && Enum.IsDefined(key);
 	}
 
 	static bool Seconds(string text, out double seconds)
