@@ -8,7 +8,7 @@ public class AccountTests : GameTest
 {
 	string SignUp(string name, string mail, string remail, string password, string repassword)
 	{
-		return Run("load Scene_LogIn", "wait 0.1", "type SignUp_Name " + name, "type SignUp_Mail " + mail, "type SignUp_ReMail " + remail,
+		return Run("load Scene_LogIn", "type SignUp_Name " + name, "type SignUp_Mail " + mail, "type SignUp_ReMail " + remail,
 			"type SignUp_Password " + password, "type SignUp_RePassword " + repassword, "click Button_SignUp", "wait 1", "show");
 	}
 

@@ -26,7 +26,7 @@ namespace UnityEngine
 		internal static object pendingLoad;
 		internal static bool quit;
 
-		// Destroys the scene's objects and composes another one, then wakes what it holds.
+		// Destroys the scene's objects and composes another one, then wakes and starts what it holds.
 		internal static bool Load(object scene)
 		{
 			int index = scene is int built ? (built < scenes.Count ? built : -1) : scenes.FindIndex(s => s.name == (string)scene);
@@ -42,7 +42,18 @@ namespace UnityEngine
 			var waking = toAwake.ToList();
 			toAwake.Clear();
 			waking.ForEach(m => Send(m, "Awake"));
+			StartAll();
 			return true;
+		}
+
+		// Start, as the engine sends it before its first frame of a scene reads input.
+		static void StartAll()
+		{
+			foreach (var behaviour in Behaviours().Where(b => !b.started))
+			{
+				behaviour.started = true;
+				Send(behaviour, "Start");
+			}
 		}
 
 		internal static void Awaken(Component component)
@@ -68,11 +79,7 @@ namespace UnityEngine
 			Time.deltaTime = 0.02f * Time.timeScale;
 			time += Time.deltaTime;
 			realTime += 0.02;
-			foreach (var behaviour in Behaviours().Where(b => !b.started))
-			{
-				behaviour.started = true;
-				Send(behaviour, "Start");
-			}
+			StartAll();
 			if (Time.timeScale > 0)
 			{
 				Each("FixedUpdate");
