@@ -47,10 +47,10 @@ public class Dashboard
 
 	string Answer(Func<string, string> field)
 	{
-		string name = field("name");
-		bool number = double.TryParse(field(field("action") == "submit_score" ? "score" : "amount"), NumberStyles.Float, CultureInfo.InvariantCulture, out double amount);
+		string name = field("name"), action = field("action");
+		bool number = double.TryParse(field(action == "submit_score" ? "score" : "amount"), NumberStyles.Float, CultureInfo.InvariantCulture, out double amount);
 		users.TryGetValue(name, out User user);
-		switch (field("action"))
+		switch (action)
 		{
 			case "create_user":
 				if (name == "" || field("password") == "" || field("mail") == "")
@@ -74,9 +74,9 @@ public class Dashboard
 				user.key = null;
 				return "Password changed.";
 			case "submit_score":
-				return number ? Higher(scores, name, amount, "Succesfull changed score.") : "Wrong number.";
+				return number ? Higher(scores, name, amount) : "Wrong number.";
 			case "submit_varible_higher":
-				return number ? Higher(varibles, (name, field("varible")), amount, "Succesfull changed score.") : "Wrong number.";
+				return number ? Higher(varibles, (name, field("varible")), amount) : "Wrong number.";
 			case "get_score":
 				return string.Concat(scores.OrderByDescending(s => s.Value).Take(10).Select(s => s.Key + "</next>" + Math.Round(s.Value).ToString(CultureInfo.InvariantCulture) + "</next>"));
 			case "get_varible":
@@ -87,18 +87,18 @@ public class Dashboard
 				if (!number)
 					return "Wrong number.";
 				varibles.TryGetValue((name, field("varible")), out double had);
-				varibles[(name, field("varible"))] = field("action") == "set_varible" ? amount : had + amount;
+				varibles[(name, field("varible"))] = action == "set_varible" ? amount : had + amount;
 				return "Succesfull changed varible.";
 			default:
 				return "Unknown action.";
 		}
 	}
 
-	static string Higher<TKey>(Dictionary<TKey, double> best, TKey key, double amount, string changed)
+	static string Higher<TKey>(Dictionary<TKey, double> best, TKey key, double amount)
 	{
 		if (best.TryGetValue(key, out double had) && had >= amount)
 			return "Operation not needed.";
 		best[key] = amount;
-		return changed;
+		return "Succesfull changed score.";
 	}
 }
