@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 //System.Text.RegularExpressions is used for splitting the data we receive from the website.
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -177,12 +178,15 @@ public class OnlineHighScore : MonoBehaviour
 		WWW download = new WWW(dashboard_url, form);
 		//Wait till download is finished
 		yield return download;
+		if (!string.IsNullOrEmpty (download.error)) {
+			Debug.Log ("Submit Error: " + download.error);
+			yield break;
+		}
         
 		//First we split the data up in the website into different lines we can use.
 		string[] received_data = Regex.Split (download.text, "</next>");
-		gotvarible = int.Parse (received_data [0]);
 		//Now we check we receives an correct varible
-		if (gotvarible >= 0) {
+		if (float.TryParse (received_data [0], NumberStyles.Float, CultureInfo.InvariantCulture, out gotvarible) && gotvarible >= 0) {
             
 			Debug.Log ("<b>Varible: " + _varible.ToString () + " Download Complete</b>");
 			wasgot = true;

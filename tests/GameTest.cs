@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using Microsoft.Extensions.Hosting;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,8 @@ using Xunit;
 // Runs the game through the host's scenes and commands, against one dashboard stand-in on 127.0.0.1.
 public abstract class GameTest
 {
+	static string address;
+	static IHost dashboard;
 	readonly StringWriter output = new StringWriter();
 	readonly Shell shell;
 
@@ -31,10 +34,10 @@ public abstract class GameTest
 	{
 		var listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
-		string address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+		address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
 		listener.Stop();
 		HttpClient.DefaultProxy = new WebProxy(address);
-		Dashboard.Start(new[] { "--urls", address });
+		dashboard = Dashboard.Start(new[] { "--urls", address });
 	}
 
 	// Runs the commands and returns what they printed.
@@ -43,6 +46,20 @@ public abstract class GameTest
 		output.GetStringBuilder().Clear();
 		Array.ForEach(commands, shell.Execute);
 		return output.ToString();
+	}
+
+	// Runs the commands while no dashboard answers, then starts a new, empty one.
+	protected string RunOffline(params string[] commands)
+	{
+		dashboard.StopAsync().Wait();
+		try
+		{
+			return Run(commands);
+		}
+		finally
+		{
+			dashboard = Dashboard.Start(new[] { "--urls", address });
+		}
 	}
 
 	protected static T Find<T>(string name) where T : class

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +40,20 @@ public class ShopTests : GameTest
 
 		Assert.Contains("Text_LastScore: Result: 0", Run("load Scene_AfterGame", "wait 0.1", "click Button_ResetPrefs", "wait 0.1", "show"));
 		Assert.Equal("", PlayerPrefs.GetString("Player_Name"));
+	}
+
+	[Fact]
+	public void MoneyWaitsWithoutErrorWhileTheDashboardIsDown()
+	{
+		PlayerPrefs.SetString("Player_Name", NewName());
+		TextWriter console = Console.Error;
+		var log = new StringWriter();
+		Console.SetError(log);
+		string shown = RunOffline("load Scene_Shop", "wait 1", "show");
+		Console.SetError(console);
+		Assert.Contains("Text_Money: $$$: -1", shown);
+		Assert.Contains("Submit Error", log.ToString());
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
