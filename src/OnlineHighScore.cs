@@ -52,13 +52,14 @@ public class OnlineHighScore : MonoBehaviour
 	//This function Submit the score, with this function we can send the players score to the database.
 	public void submit_score(string _name, float _score)
 	{
+		scoresubmited = false;
 		//First the game submits the score to the database.
 		StartCoroutine (submitscore (_name, _score));
 	}
 
 	IEnumerator submitscore(string _name, float _score)
 	{
-		string _scoretext = _score.ToString();
+		string _scoretext = _score.ToString(CultureInfo.InvariantCulture);
 		//This creates a form ready to be sent to the database in the form of PHP.
 		WWWForm form = new WWWForm();
 		form.AddField("action", "submit_score");
@@ -99,7 +100,7 @@ public class OnlineHighScore : MonoBehaviour
     
 	IEnumerator submitvarible(string _name, float _amount, string _varible)
 	{
-		string _varibletext = _amount.ToString();
+		string _varibletext = _amount.ToString(CultureInfo.InvariantCulture);
 		WWWForm form = new WWWForm();
 		form.AddField("action", "submit_varible_higher");
 		form.AddField("name", _name);
@@ -141,6 +142,10 @@ public class OnlineHighScore : MonoBehaviour
 		WWW download = new WWW(dashboard_url, form);
 		//Wait till download is finished
 		yield return download;
+		if (!string.IsNullOrEmpty (download.error)) {
+			Debug.Log ("Submit Error: " + download.error);
+			yield break;
+		}
 
 		//First we split the data up in the website into different lines we can use.
 		string[] received_data = Regex.Split (download.text, "</next>");
@@ -342,7 +347,7 @@ public class OnlineHighScore : MonoBehaviour
 	//function to add to the variable in the SQL database
 	public void add_to_varible(string _name, string _varible, float _amount)
 	{
-		string varibleamount = _amount.ToString();
+		string varibleamount = _amount.ToString(CultureInfo.InvariantCulture);
 		StartCoroutine (add_tovarible (_name, _varible, varibleamount));
 	}
 	IEnumerator add_tovarible(string _name, string _varible, string _amount)
@@ -374,7 +379,7 @@ public class OnlineHighScore : MonoBehaviour
 	//This function will set a varible, not add it to the varible in SQL database.
 	public void set_varible(string _name, string _varible, float _amount)
 	{
-		string varibleamount = _amount.ToString();
+		string varibleamount = _amount.ToString(CultureInfo.InvariantCulture);
 		StartCoroutine(setvarible(_name, _varible, varibleamount));
 	}
 	IEnumerator setvarible(string _name, string _varible, string _amount)
