@@ -70,8 +70,8 @@ public class StatisticsController : MonoBehaviour
 			yield return new WaitForSeconds (0.2f);
 		}
 		_Money = GetComponent<System_MoneyManagement> ().Money;
-		moneytoadd = PlayerPrefs.GetInt ("PointsCollected", 0) * 50 + _VarMoney + _Money;
-		MoneySystem.Update_Money (moneytoadd);
+		moneytoadd = PlayerPrefs.GetInt ("PointsCollected", 0) * 50 + _VarMoney;
+		MoneySystem.Update_Money (moneytoadd + _Money);
 		while (!GetComponent<System_MoneyManagement> ().isUpdated ()) {
 			yield return new WaitForSeconds (0.2f);
 		}
@@ -114,7 +114,7 @@ public class StatisticsController : MonoBehaviour
     private IEnumerator Load_Prefs()
     {
         GetComponent<System_MoneyManagement>().Download_Money();
-        while(GetComponent<System_MoneyManagement>().Money == -1)
+        while(!GetComponent<System_MoneyManagement>().isActualized())
         {
             yield return new WaitForSeconds(0.2f);
         }
