@@ -8,6 +8,7 @@ public class _BlackScreen : MonoBehaviour {
 	public RawImage img_BlackScreen;
 	public RawImage img_DataSync;
 	public RawImage img_LoadingScreen;
+	private Coroutine blackDisable;
 	// Use this for initialization
 	void Start () {
 		
@@ -20,6 +21,7 @@ public class _BlackScreen : MonoBehaviour {
 
 	public void BlackIn (float t)
 	{
+		if (blackDisable != null) StopCoroutine (blackDisable);
 		img_BlackScreen.enabled = true;
 		img_BlackScreen.CrossFadeAlpha (0f, 0f, true);
 		img_BlackScreen.CrossFadeAlpha (1f, t, true);
@@ -30,7 +32,7 @@ public class _BlackScreen : MonoBehaviour {
 		img_BlackScreen.enabled = true;
 		img_BlackScreen.CrossFadeAlpha(1f,0f,true);
 		img_BlackScreen.CrossFadeAlpha (0f, t, true);
-		StartCoroutine (Disable (t, img_BlackScreen));
+		blackDisable = StartCoroutine (Disable (t, img_BlackScreen));
 	}
 
 	public void SyncIn (float t)

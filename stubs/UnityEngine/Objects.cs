@@ -183,6 +183,12 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value }));
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.done = true;
+			routines.Remove(routine);
+		}
+
 		public void StopAllCoroutines()
 		{
 			routines.ForEach(r => r.done = true);
