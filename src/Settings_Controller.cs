@@ -13,8 +13,8 @@ public class Settings_Controller : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // The default here is 1 while the game scene defaults to 0.5 when nothing is saved.
-        Volume = PlayerPrefs.GetFloat("Settings_Volume", 1f);
+        // The same default as the game scene when nothing is saved.
+        Volume = PlayerPrefs.GetFloat("Settings_Volume", .5f);
         Sound_Bar.value = Volume;
 	}
 	

@@ -31,13 +31,13 @@ public class MenuTests : GameTest
 	public void VolumeIsSavedAndTheGameAppliesIt()
 	{
 		Run("load Scene_MainMenu", "wait 0.1");
-		Assert.Equal(1f, Find<Scrollbar>("Volume").value);
-		Run("slide Volume 0.5", "wait 0.1");
-		Assert.Equal(0.5f, PlayerPrefs.GetFloat("Settings_Volume"));
-		Assert.Equal(0.316, AudioListener.volume, 3);
+		Assert.Equal(0.5f, Find<Scrollbar>("Volume").value);
+		Run("slide Volume 0.25", "wait 0.1");
+		Assert.Equal(0.25f, PlayerPrefs.GetFloat("Settings_Volume"));
+		Assert.Equal(0.1, AudioListener.volume, 3);
 		AudioListener.volume = 1f;
 		Run("load Scene_MainGame", "wait 0.1");
-		Assert.Equal(0.316, AudioListener.volume, 3);
+		Assert.Equal(0.1, AudioListener.volume, 3);
 	}
 
 	[Fact]
