@@ -45,16 +45,16 @@ public class System_RemindPassword : MonoBehaviour
         if(System.wasPasswordChanged())
         {
             Header1_Text.enabled = false;
-            Login_InputField.gameObject.SetActive(true);
-            Mail_InputField.gameObject.SetActive(true);
-            SentMail_Button.gameObject.SetActive(true);
+            Login_InputField.gameObject.SetActive(false);
+            Mail_InputField.gameObject.SetActive(false);
+            SentMail_Button.gameObject.SetActive(false);
 
             Info_Text.enabled = false;
             Header2_Text.enabled = false;
-            SecretKey_InputField.gameObject.SetActive(true);
-            NewPassword_InputField.gameObject.SetActive(true);
-            ReNewPassword_InputField.gameObject.SetActive(true);
-            UpdatePassword_Button.gameObject.SetActive(true);
+            SecretKey_InputField.gameObject.SetActive(false);
+            NewPassword_InputField.gameObject.SetActive(false);
+            ReNewPassword_InputField.gameObject.SetActive(false);
+            UpdatePassword_Button.gameObject.SetActive(false);
 
         }
 

@@ -26,7 +26,7 @@ public class _BoostRotate : MonoBehaviour {
 			col.gameObject.GetComponent<_PlayerControll> ().RotateFlyDirectrion ();
 			aud_Src.PlayOneShot (aud_BoostRotate);
 			activated = true;
-			Destroy (GetComponent<_BoostSpeed> ());
+			Destroy (GetComponent<_BoostRotate> ());
 		}
 	}
 }

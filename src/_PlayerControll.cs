@@ -71,8 +71,7 @@ public class _PlayerControll : MonoBehaviour
 
         StartCoroutine(FastFly());
 
-        // Reads quaternion components, not Euler angles. For an unrotated object they are all 0.
-        targetAngle = new Vector3(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+        targetAngle = transform.eulerAngles;
     }
 
 

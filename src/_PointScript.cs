@@ -41,7 +41,7 @@ public class _PointScript : MonoBehaviour {
 
             else
             {
-                Destroy(aud_Src.time);
+                StartCoroutine(Destroy(aud_BoostPoint.length));
                 GetComponent<BoxCollider>().enabled = false;
                 GetComponent<MeshRenderer>().enabled = false;
             }
@@ -51,6 +51,6 @@ public class _PointScript : MonoBehaviour {
     IEnumerator Destroy(float t)
     {
         yield return new WaitForSeconds(t);
-        Destroy(aud_Src.time);
+        Destroy(gameObject);
     }
 }
