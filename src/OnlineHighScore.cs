@@ -193,10 +193,10 @@ public class OnlineHighScore : MonoBehaviour
 		//Now we check we receives an correct varible
 		if (float.TryParse (received_data [0], NumberStyles.Float, CultureInfo.InvariantCulture, out gotvarible) && gotvarible >= 0) {
             
-			Debug.Log ("<b>Varible: " + _varible.ToString () + " Download Complete</b>");
+			Debug.Log ("<b>Varible: " + _varible + " Download Complete</b>");
 			wasgot = true;
 		} else {
-			Debug.Log ("<b>Varible: " + _varible.ToString () + " Download ERROR</b>");
+			Debug.Log ("<b>Varible: " + _varible + " Download ERROR</b>");
 		}
 	}
 

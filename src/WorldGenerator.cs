@@ -63,12 +63,10 @@ public class WorldGenerator : MonoBehaviour
     public void SpawnObject() // Spawnuje losowy obiekt z losowej pozycji na planszy
     {
 		playerTransform.GetComponent<_PlayerControll> ().SetyZero ();
-        float _objectPoziomid = Random.Range(0, objectPrefabPoziom.Count);
-        selectedPoziom = Mathf.RoundToInt( _objectPoziomid );
+        selectedPoziom = Random.Range(0, objectPrefabPoziom.Count);
         selectedPrefabPoziom = objectPrefabPoziom[selectedPoziom];
 
-        float _postionPoziomid = Random.Range(0, positionSpawnPoziom.Count);
-        selectedPosPoziom = Mathf.RoundToInt(_postionPoziomid);
+        selectedPosPoziom = Random.Range(0, positionSpawnPoziom.Count);
         selectedSpawnPoziom = positionSpawnPoziom[selectedPosPoziom];
 
         Vector3 _Position = new Vector3(Random.Range(RangeX * -1, RangeX) + selectedSpawnPoziom.position.x, selectedSpawnPoziom.position.y, Random.Range(RangeZ * -1 ,RangeZ) + selectedSpawnPoziom.position.z);
@@ -84,12 +82,10 @@ public class WorldGenerator : MonoBehaviour
 	void SpawnBoost() // Spawnuje losowy obiekt z losowej pozycji na planszy
 	{
 		// Boost
-		float _ObjectBoostID = Random.Range (0, objetsBoosts.Count);
-		selectedBoost = Mathf.RoundToInt (_ObjectBoostID);
+		selectedBoost = Random.Range (0, objetsBoosts.Count);
 		selectedobjectBoost = objetsBoosts[selectedBoost];
 
-		float _postionPoziomid = Random.Range(0, positionSpawnPoziom.Count);
-		selectedPosPoziom = Mathf.RoundToInt(_postionPoziomid);
+		selectedPosPoziom = Random.Range(0, positionSpawnPoziom.Count);
 		selectedSpawnPoziom = positionSpawnPoziom[selectedPosPoziom];
 
 		Vector3 _PositionB = new Vector3 (Random.Range (RangeX * -1, RangeX) + selectedSpawnPoziom.position.x, selectedSpawnPoziom.position.y - 1f, Random.Range (RangeZ * -1, RangeZ) + selectedSpawnPoziom.position.z);

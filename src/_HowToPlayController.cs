@@ -108,7 +108,7 @@ public class _HowToPlayController : MonoBehaviour
     {
         Destroy(CreatedObject);
         Vector3 _Position = new Vector3(0, 0.25f, 0);
-        CreatedObject = Instantiate(Objects[id], _Position, Quaternion.identity) as GameObject;
+        CreatedObject = Instantiate(Objects[id], _Position, Quaternion.identity);
 
         SelectedObject = Objects[id];
 

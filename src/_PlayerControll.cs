@@ -99,11 +99,10 @@ public class _PlayerControll : MonoBehaviour
         GameObject planetmp = Planes[ChoosedPlaneID];
         GetComponent<MeshCollider>().sharedMesh = PlaneMeshes[ChoosedPlaneID];
 
-        GameObject starsceleton = null;
         Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z);
         Vector3 rotate = planetmp.GetComponent<Transform>().eulerAngles;
 
-        starsceleton = Instantiate(planetmp, pos, Quaternion.Euler(rotate)) as GameObject;
+        GameObject starsceleton = Instantiate(planetmp, pos, Quaternion.Euler(rotate));
         starsceleton.GetComponent<Transform>().parent = this.gameObject.transform;
         Starship = starsceleton.GetComponent<Transform>();
 
@@ -320,7 +319,7 @@ public class _PlayerControll : MonoBehaviour
     {
         // Integer Random.Range excludes the maximum, so the result is 0 or 1 for a 50/50 turn
         // direction.
-        int flyLeftOrRight = Mathf.RoundToInt(Random.Range(0, 2));
+        int flyLeftOrRight = Random.Range(0, 2);
 
         Debug.Log("Rotate");
         float RotSpeed = 1 * Time.deltaTime * 0.2f;

@@ -241,6 +241,6 @@ public class _VechicleController : MonoBehaviour
     {
         Destroy(ActualPlane);
         Vector3 _Position = new Vector3(0, 1f, 0);
-        ActualPlane = Instantiate(Planes[id], _Position, Quaternion.identity) as GameObject;
+        ActualPlane = Instantiate(Planes[id], _Position, Quaternion.identity);
     }
 }
