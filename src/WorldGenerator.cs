@@ -26,8 +26,7 @@ public class WorldGenerator : MonoBehaviour
 
     void Start()
     {
-		var _Rotation = transform.eulerAngles;
-		Qrotation = Quaternion.Euler( _Rotation);
+		Qrotation = Quaternion.Euler(transform.eulerAngles);
 		StartCoroutine (SpawnObjects ());
 		StartCoroutine (FasterGen());
 		StartCoroutine (SpawnBoosts ());
@@ -35,8 +34,7 @@ public class WorldGenerator : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		var _Rotation = transform.eulerAngles;
-		Qrotation = Quaternion.Euler( _Rotation);
+		Qrotation = Quaternion.Euler(transform.eulerAngles);
 	}
 
     // Update is called once per frame

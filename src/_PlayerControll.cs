@@ -175,12 +175,8 @@ public class _PlayerControll : MonoBehaviour
     public float acutalsteer;
     void Update()
     {
-        float tmpspeed = actualSpeed;
-        float spdmult = -0.1f;
-        float tmpspd = tmpspeed * spdmult;
-
 		// Pitch is negative and grows with speed, for example speed 10 gives pitch -1.
-		aud_Src.pitch = tmpspd;
+		aud_Src.pitch = actualSpeed * -0.1f;
 
 		if (!canFly)
 		{
@@ -322,7 +318,6 @@ public class _PlayerControll : MonoBehaviour
         int flyLeftOrRight = Random.Range(0, 2);
 
         Debug.Log("Rotate");
-        float RotSpeed = 1 * Time.deltaTime * 0.2f;
 
         if (flyLeftOrRight == 1)
         {

@@ -155,8 +155,7 @@ public class _VechicleController : MonoBehaviour
 
     void CheckPrice()
     {
-        float type = ShipPrice[ActualPlaneID];
-        Text_Price.text = "Price: " + type.ToString() + "$$$";
+        Text_Price.text = "Price: " + ShipPrice[ActualPlaneID].ToString() + "$$$";
     }
     void CheckPriceOff()
     {
