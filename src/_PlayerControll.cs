@@ -258,7 +258,7 @@ public class _PlayerControll : MonoBehaviour
         currentPlaneRot = Starship.eulerAngles;
         // Only the visual plane banks toward ±20 degrees, four times faster than the body turns.
         // The x tilt is forced to 0.
-        currentPlaneRot = new Vector3(Mathf.LerpAngle(0, 0, RotationSpeed * Time.deltaTime), currentPlaneRot.y, Mathf.LerpAngle(currentPlaneRot.z, targetPlaneRot.z, RotationSpeed * 4 * Time.deltaTime));
+        currentPlaneRot = new Vector3(0, currentPlaneRot.y, Mathf.LerpAngle(currentPlaneRot.z, targetPlaneRot.z, RotationSpeed * 4 * Time.deltaTime));
         Starship.eulerAngles = currentPlaneRot;
 
         // Past 500000 points the world turns to night. actualgamemode prevents restarting the
@@ -361,13 +361,13 @@ public class _PlayerControll : MonoBehaviour
         if (Paused)
         {
             EZCameraShake.CameraShaker.Instance.enabled = true;
-            PauseScreen.GetComponent<RawImage>().enabled = false;
+            PauseScreen.enabled = false;
             Time.timeScale = 1;
             Paused = false;
         }
         else
         {
-            PauseScreen.GetComponent<RawImage>().enabled = true;
+            PauseScreen.enabled = true;
             Time.timeScale = 0;
             Paused = true;
             EZCameraShake.CameraShaker.Instance.enabled = false;
