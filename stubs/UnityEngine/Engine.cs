@@ -137,7 +137,6 @@ namespace UnityEngine
 		public void Play() => Begin(clip);
 		public void PlayOneShot(AudioClip shot) => Begin(shot);
 		public bool isPlaying => Runtime.realTime < start + playing;
-		public float time => isPlaying ? (float)(Runtime.realTime - start) : 0f;
 
 		void Begin(AudioClip playedClip)
 		{

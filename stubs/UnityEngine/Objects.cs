@@ -50,7 +50,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public bool activeSelf => active;
 		internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
